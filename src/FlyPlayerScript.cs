@@ -8,10 +8,10 @@ public class FlyPlayerScript : MonoBehaviour {
 	private float thrust = 20.0f;
 	private float torqueThrust = 0.5f;
 	
-	Rigidbody rigidBody1;
+	Rigidbody rigidBody;
 	
 	void Start () {
-		this.rigidBody1 = GetComponent<Rigidbody>();
+		this.rigidBody = GetComponent<Rigidbody>();
 	}
 	
 	void FixedUpdate () {
@@ -23,27 +23,27 @@ public class FlyPlayerScript : MonoBehaviour {
 			// Scaled by the fixed step, so at 0.02 s the force is 20 * 0.02 = 0.4 per physics
 			// tick.
 			force = directionForceShouldBeApplied * thrust * Time.fixedDeltaTime;
-			rigidBody1.AddForce(force); // To move forward
+			rigidBody.AddForce(force); // To move forward
 		}
 		if (Input.GetKey("s")) {
 			directionForceShouldBeApplied = transform.rotation * Vector3.back;
 			directionForceShouldBeApplied.Normalize();
 			force = directionForceShouldBeApplied * thrust * Time.fixedDeltaTime;
-			rigidBody1.AddForce(force); // To move backward
+			rigidBody.AddForce(force); // To move backward
 		}
 		if (Input.GetKey("d")) {
-			rigidBody1.AddTorque(Vector3.up * torqueThrust * Time.fixedDeltaTime);
+			rigidBody.AddTorque(Vector3.up * torqueThrust * Time.fixedDeltaTime);
 		}
 		if (Input.GetKey("a")) {
-			rigidBody1.AddTorque(Vector3.down * torqueThrust * Time.fixedDeltaTime);
+			rigidBody.AddTorque(Vector3.down * torqueThrust * Time.fixedDeltaTime);
 		}
 		if (Input.GetKey("i")) {
 			force = Vector3.up * thrust * Time.fixedDeltaTime;
-			rigidBody1.AddForce(force);
+			rigidBody.AddForce(force);
 		}
 		if (Input.GetKey("k")) {
 			force = Vector3.down * thrust * Time.fixedDeltaTime;
-			rigidBody1.AddForce(force);
+			rigidBody.AddForce(force);
 		}
 		if (Input.GetKey(KeyCode.Escape)) {
 			Application.LoadLevel (0);
