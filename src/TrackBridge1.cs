@@ -90,7 +90,7 @@ public class TrackBridge1 : MonoBehaviour {
 		{
             finishedBool = true;
             var finishedText = GameObject.Find("FinishedText").GetComponent<Text>();
-            finishedText.color = new Color(1, 1, 1, 1);
+            finishedText.color = Color.white;
             finishedText.text = "You came in " + TrackMechanics.positionString + ".";
 		}
         if (AudioListener.volume < 1) {

@@ -88,7 +88,7 @@ public class TrackBridge3 : MonoBehaviour {
         {
             finishedBool = true;
             var finishedText = GameObject.Find("FinishedText").GetComponent<Text>();
-            finishedText.color = new Color(1, 1, 1, 1);
+            finishedText.color = Color.white;
             finishedText.text = "You came in " + TrackMechanics.positionString + ".";
 
         }

@@ -103,6 +103,8 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
 	}
 
 	public static class Mathf
