@@ -31,7 +31,7 @@ namespace Assets.Scripts.Geometry
 		public static List<PositionTangent> InterpolateSegment(Segment segment, int interpolationsPerSegment)
 		{
 			// With 3 interpolations the interval is 1/4, giving samples at 0.25, 0.5 and 0.75.
-			var segmentGenerationInterval = 1 / (Convert.ToDouble(interpolationsPerSegment) + 1);
+			var segmentGenerationInterval = 1.0 / (interpolationsPerSegment + 1);
 			double segmentGenerationAmount;
 			Vector3 newVector;
 			
@@ -43,7 +43,7 @@ namespace Assets.Scripts.Geometry
 			
 			for (var value = 1; value <= interpolationsPerSegment; value++)
 			{
-				segmentGenerationAmount = segmentGenerationInterval * Convert.ToDouble(value);
+				segmentGenerationAmount = segmentGenerationInterval * value;
 				newVector = Hermite(segment.start.position, segment.start.tangent, segment.end.position, segment.end.tangent, segmentGenerationAmount);
 				// Interior tangents start at zero and are filled in by the second pass once the
 				// neighbouring points exist.
@@ -55,22 +55,22 @@ namespace Assets.Scripts.Geometry
 			
 			for (var value = 1; value <= interpolationsPerSegment; value++)
 			{
-				var a1 = positionTangentList[value-1].position;
-				var a2 = positionTangentList[value].position;
-				var a3 = positionTangentList[value+1].position;
+				var previous = positionTangentList[value-1].position;
+				var current = positionTangentList[value].position;
+				var next = positionTangentList[value+1].position;
 				
-				var s1 = a2 - a1;
-				var s2 = a3 - a2;
+				var incoming = current - previous;
+				var outgoing = next - current;
 				
-				s1.Normalize();
-				s2.Normalize();
+				incoming.Normalize();
+				outgoing.Normalize();
 				
 				// An interior tangent is the mean of the unit directions to the previous and next
 				// point.
-				var sNew = s1 + s2;
-				sNew.Normalize();
+				var tangent = incoming + outgoing;
+				tangent.Normalize();
 				
-				positionTangentList[value].tangent = sNew;
+				positionTangentList[value].tangent = tangent;
 			}
 			
 			return positionTangentList;
@@ -155,16 +155,10 @@ namespace Assets.Scripts.Geometry
 		/// </param>
 		public static double Hermite(double value1, double tangent1, double value2, double tangent2, double amount)
 		{
-			double v1 = value1;
-			double v2 = value2;
-			double t1 = tangent1;
-			double t2 = tangent2;
-			
-			double weight = amount;
 			double result;
 			
-			double f5 = weight * weight * weight;
-			double f6 = weight * weight;
+			double amountCubed = amount * amount * amount;
+			double amountSquared = amount * amount;
 			// The exact endpoints are returned directly, avoiding rounding error in the cubic.
 			if (amount == 0)
 			{
@@ -176,9 +170,9 @@ namespace Assets.Scripts.Geometry
 			}
 			else
 			{
-				// Cubic Hermite basis expanded in powers of weight; at 0 it gives v1 and at 1
-				// gives v2.
-				result = ( 2 * v1 - 2 * v2 + t2 + t1) * f5 +  ( 3 * v2 - 3 * v1 - 2 * t1 - t2) * f6 +  (t1 * weight) + v1;
+				// Cubic Hermite basis expanded in powers of amount; at 0 it gives value1 and at 1
+				// gives value2.
+				result = ( 2 * value1 - 2 * value2 + tangent2 + tangent1) * amountCubed +  ( 3 * value2 - 3 * value1 - 2 * tangent1 - tangent2) * amountSquared +  (tangent1 * amount) + value1;
 			}
 			
 			return result;
