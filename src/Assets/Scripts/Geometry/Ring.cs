@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -52,11 +51,11 @@ namespace Assets.Scripts.Geometry
 			newRing.points.Add(newPositionNormal);
 			
 			// Generate remaining ring points
-			float ringPointInterpolationAmount = (2*(float)Math.PI)/(Convert.ToSingle(pointsPerRing)+1);
+			float ringPointInterpolationAmount = (2*Mathf.PI)/(pointsPerRing+1);
 			for (ringPoint = 1; ringPoint <= pointsPerRing; ringPoint++)
 			{
 				newPositionNormal = new PositionNormal();
-				var theta = ringPointInterpolationAmount * Convert.ToSingle(ringPoint);
+				var theta = ringPointInterpolationAmount * ringPoint;
 				newPositionNormal.normal = Ring.RotateNormal(newVector, center.tangent, theta);
 				newPositionNormal.position = (newPositionNormal.normal * ringRadius) + center.position;
 				newPositionNormal.normal = newPositionNormal.normal * -1;
