@@ -18,34 +18,34 @@ namespace Assets.Scripts.Geometry
 		{
 			Ring newRing = new Ring();
 			
-			Vector3 newVector;
+			Vector3 firstPointDirection;
 			
 			// For a horizontal tangent the first point is straight up; otherwise it is the
 			// direction perpendicular to the tangent with the largest upward component.
 			if (center.tangent.y == 0) {
-				newVector = Vector3.up;
+				firstPointDirection = Vector3.up;
 			}
 			else {
-				Vector3 secondVector = center.tangent;
-				secondVector.y = 0;
-				secondVector.Normalize();
+				Vector3 horizontalTangent = center.tangent;
+				horizontalTangent.y = 0;
+				horizontalTangent.Normalize();
 				
-				Vector3 thirdVector = Vector3.Cross(center.tangent, secondVector);
-				thirdVector.Normalize();
+				Vector3 sideways = Vector3.Cross(center.tangent, horizontalTangent);
+				sideways.Normalize();
 				
-				newVector = Vector3.Cross(center.tangent, thirdVector);
-				newVector.Normalize();
+				firstPointDirection = Vector3.Cross(center.tangent, sideways);
+				firstPointDirection.Normalize();
 				// Keeps the starting point on the upper side of the tube.
-				if (newVector.y < 0) {
-					newVector *= -1;
+				if (firstPointDirection.y < 0) {
+					firstPointDirection *= -1;
 				}
 			}
 			
 			// Generate first ring point
 			int ringPoint;
 			PositionNormal newPositionNormal = new PositionNormal();
-			newPositionNormal.position = (newVector * ringRadius) + center.position;
-			newPositionNormal.normal = newVector;
+			newPositionNormal.position = (firstPointDirection * ringRadius) + center.position;
+			newPositionNormal.normal = firstPointDirection;
 			// Normals are flipped inward so the tube surface faces the craft inside it.
 			newPositionNormal.normal = newPositionNormal.normal * -1;
 			newRing.points.Add(newPositionNormal);
@@ -56,7 +56,7 @@ namespace Assets.Scripts.Geometry
 			{
 				newPositionNormal = new PositionNormal();
 				var theta = ringPointInterpolationAmount * ringPoint;
-				newPositionNormal.normal = Ring.RotateNormal(newVector, center.tangent, theta);
+				newPositionNormal.normal = Ring.RotateNormal(firstPointDirection, center.tangent, theta);
 				newPositionNormal.position = (newPositionNormal.normal * ringRadius) + center.position;
 				newPositionNormal.normal = newPositionNormal.normal * -1;
 				newRing.points.Add(newPositionNormal);
@@ -64,8 +64,8 @@ namespace Assets.Scripts.Geometry
 			
 			// Generate last ring point which is same as first
 			newPositionNormal = new PositionNormal();
-			newPositionNormal.position = (newVector * ringRadius) + center.position;
-			newPositionNormal.normal = newVector;
+			newPositionNormal.position = (firstPointDirection * ringRadius) + center.position;
+			newPositionNormal.normal = firstPointDirection;
 			newPositionNormal.normal = newPositionNormal.normal * -1;
 			newRing.points.Add(newPositionNormal);
 			
