@@ -28,7 +28,6 @@ namespace Assets.Scripts.Geometry
 		public PositionNormal()
 		{
 			// Both fields keep their Vector3.zero defaults.
-			;
 		}
 		
 		/// <summary>
