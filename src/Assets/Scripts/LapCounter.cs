@@ -42,8 +42,8 @@ namespace Assets.Scripts
 
 			// The plane test's result is inverted, so "in front" here means the side opposite the
 			// tangent.
-			var isInFrontOfFinishToggle = PointIsOnNormalsSideOfPlane(finishCenter, finishTangent, shipPosition);
-			if (isInFrontOfFinishToggle == false)
+			var isOnTangentSide = PointIsOnNormalsSideOfPlane(finishCenter, finishTangent, shipPosition);
+			if (isOnTangentSide == false)
 			{
 				isCurrentlyInFrontOfPoint = true;
 			}
