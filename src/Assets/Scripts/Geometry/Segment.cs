@@ -99,14 +99,14 @@ namespace Assets.Scripts.Geometry
 		/// </param>
 		public static Vector3 Hermite(Vector3 value1, Vector3 tangent1, Vector3 value2, Vector3 tangent2, double amount)
 		{
-			Vector3 vector3; 
+			Vector3 result;
 			
-			Hermite(ref value1, ref tangent1, ref value2, ref tangent2, amount, out vector3);
-			return vector3;
+			Hermite(ref value1, ref tangent1, ref value2, ref tangent2, amount, out result);
+			return result;
 		}
 		
 		/// <summary>
-		/// Performs standard Hermite interpolation on float3.
+		/// Performs standard Hermite interpolation on Vector3s.
 		/// </summary>
 		/// <param name='value1'>
 		/// Value1.
